@@ -36,8 +36,6 @@ public class TankController2 : MonoBehaviour
 	private void OnTriggerEnter2D(Collider2D other) {
 		if (other.gameObject.CompareTag("bomb")) {
 			other.gameObject.SetActive(false);
-			// Nothing stops this from going below zero, and gameLogic only checks for exactly
-			// zero.
 			hitTank2Counter = hitTank2Counter - 1;
 			Debug.Log(hitTank2Counter);
 		}

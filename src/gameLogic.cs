@@ -24,24 +24,6 @@ public class gameLogic : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-		// Exactly zero is required, so a counter that dropped below zero is never reported as a
-		// win.
-		if (GameObject.Find("tank1").GetComponent<carController>().hitTank1Counter == 0)
-		{
-			turns.text = "Player 2 WIN!";
-			btn1.interactable = true;
-			// Runs every frame while the condition holds, so newGame collects many duplicate
-			// listeners.
-			btn1.onClick.AddListener(newGame);
-		}
-		else if (GameObject.Find("tank2").GetComponent<TankController2>().hitTank2Counter == 0)
-		{
-			turns.text = "Player 1 WIN!";
-			btn1.interactable = true;
-			btn1.onClick.AddListener(newGame);
-		}
-
-		// Runs after the win check and overwrites the turns text in the same frame.
 		if (leftTankMove)
 		{
 			turns.text = "PlayerOne: Your Move!";
@@ -52,6 +34,20 @@ public class gameLogic : MonoBehaviour
 			turns.text = "PlayerTwo: Your Move!";
 			rightHealthBar.text = GameObject.Find("tank2").GetComponent<TankController2>().hitTank2Counter.ToString();
 		}   
+		if (GameObject.Find("tank1").GetComponent<carController>().hitTank1Counter <= 0)
+		{
+			turns.text = "Player 2 WIN!";
+			btn1.interactable = true;
+			// Runs every frame while the condition holds, so newGame collects many duplicate
+			// listeners.
+			btn1.onClick.AddListener(newGame);
+		}
+		else if (GameObject.Find("tank2").GetComponent<TankController2>().hitTank2Counter <= 0)
+		{
+			turns.text = "Player 1 WIN!";
+			btn1.interactable = true;
+			btn1.onClick.AddListener(newGame);
+		}
     }
 	/// <summary>
 	/// Restores both tanks to 5 hits; positions, turn order and shell counts stay as they are.

@@ -100,6 +100,19 @@ public class GameTests
 	}
 
 	[Fact]
+	public void TheWinnerIsNamedEvenBelowZeroHits()
+	{
+		Program.BuildScene();
+		Engine.Frame();
+		Get<TankController2>("tank2").hitTank2Counter = 0;
+		Engine.Frame();
+		Assert.Equal("Player 1 WIN!", Logic.turns.text);
+		Get<carController>("tank1").hitTank1Counter = -1;
+		Engine.Frame();
+		Assert.Equal("Player 2 WIN!", Logic.turns.text);
+	}
+
+	[Fact]
 	public void ShotsAndHitsFollowTheRules()
 	{
 		Program.BuildScene();
