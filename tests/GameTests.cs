@@ -64,22 +64,25 @@ public class GameTests
 	public void EachShellThatReachesTheOtherTankTakesOneHit()
 	{
 		Program.BuildScene();
-		Input.mousePosition = new Vector3(700, 200, 0);
-		Engine.Frame(KeyCode.Space);
-		var shell = Assert.Single(Shells());
-		for (int i = 0; i < 50; i++)
-			Engine.Frame();
-		Assert.False(shell.activeSelf);
+		FireAndWait(700, KeyCode.Space);
+		Assert.Empty(Shells());
 		Assert.Equal(4, Get<TankController2>("tank2").hitTank2Counter);
 		Assert.Equal(5, Get<carController>("tank1").hitTank1Counter);
 		Assert.Equal(("PlayerTwo: Your Move!", "4"), (Logic.turns.text, Logic.rightHealthBar.text));
 
-		Input.mousePosition = new Vector3(100, 200, 0);
-		Engine.Frame(KeyCode.Return);
-		for (int i = 0; i < 50; i++)
-			Engine.Frame();
+		FireAndWait(100, KeyCode.Return);
 		Assert.Equal(4, Get<carController>("tank1").hitTank1Counter);
 		Assert.Equal(("PlayerOne: Your Move!", "4"), (Logic.turns.text, Logic.leftHealthBar.text));
+	}
+
+	// Aims at the tank standing at screen x and fires, then lets the shell fly.
+	static void FireAndWait(float x, KeyCode key)
+	{
+		Input.mousePosition = new Vector3(x, 200, 0);
+		Engine.Frame(key);
+		Assert.Single(Shells());
+		for (int i = 0; i < 50; i++)
+			Engine.Frame();
 	}
 
 	[Fact]
