@@ -115,7 +115,14 @@ namespace UnityEngine
 	public static class Input
 	{
 		static HashSet<KeyCode> held = new HashSet<KeyCode>(), last = new HashSet<KeyCode>();
-		public static Vector3 mousePosition = new Vector3(400, 300, 0);
+		public static Vector3 mousePosition;
+		// Nothing held or released, and the mouse at the screen's centre.
+		internal static void Reset()
+		{
+			held.Clear();
+			last.Clear();
+			mousePosition = new Vector3(400, 300, 0);
+		}
 		internal static void Advance(IEnumerable<KeyCode> keys)
 		{
 			last = held;
@@ -174,9 +181,7 @@ namespace UnityEngine
 		{
 			Scene.Clear();
 			touching.Clear();
-			Input.Advance(new KeyCode[0]);
-			Input.Advance(new KeyCode[0]);
-			Input.mousePosition = new Vector3(400, 300, 0);
+			Input.Reset();
 		}
 
 		public static void Frame(params KeyCode[] keys)
