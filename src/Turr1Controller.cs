@@ -44,7 +44,7 @@ public class Turr1Controller : MonoBehaviour
 		{
 			// Capped at 100 shells per turret for the whole session; the count is never reset.
 			if(Input.GetKey(KeyCode.Space) && ballCount < 100){
-				bombInstance = Instantiate(bomb, bombSpawn.position, bombSpawn.rotation)as GameObject;
+				bombInstance = Instantiate(bomb, bombSpawn.position, bombSpawn.rotation);
 				bombInstance.AddComponent<Rigidbody2D>();
 				bombInstance.AddComponent<CircleCollider2D>();
 				bombInstance.GetComponent<CircleCollider2D>().isTrigger = true;

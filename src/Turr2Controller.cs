@@ -41,7 +41,7 @@ public class Turr2Controller : MonoBehaviour
 		if(isShooting){
 			// Same 100-shell cap as turret1; a blocked shot still passes the turn.
 			if(Input.GetKey(KeyCode.Return) && ballCount < 100){
-				bombInstance = Instantiate(bomb, bombSpawn.position, bombSpawn.rotation)as GameObject;
+				bombInstance = Instantiate(bomb, bombSpawn.position, bombSpawn.rotation);
 				Debug.Log("add bomb2");
 				bombInstance.AddComponent<Rigidbody2D>();
 				bombInstance.AddComponent<CircleCollider2D>();
